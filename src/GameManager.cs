@@ -146,6 +146,7 @@ public class GameManager : MonoBehaviour
     {
         HelpScreen.SetActive(false);
         ButtonSoundPlayer.playButtonSound();
+        Invoke("DQ", 0.1f);
     }
 
     public virtual void ESCpre()
