@@ -47,7 +47,7 @@ public static class Host
 		}
 		else if (w.Length == 3 && w[0] == "touch" && float.TryParse(w[1], NumberStyles.Float, CultureInfo.InvariantCulture, out var x) && float.TryParse(w[2], NumberStyles.Float, CultureInfo.InvariantCulture, out var y))
 			Player.Frame(touch: new Vector3(x, y, 0));
-		else if (w.Length == 3 && w[0] == "hit" && (Named(w[1]) != null || prefabs.ContainsKey(w[1])) && (Named(w[2]) != null || prefabs.ContainsKey(w[2])))
+		else if (w.Length == 3 && w[0] == "hit" && w.Skip(1).All(n => Named(n) != null || prefabs.ContainsKey(n)))
 		{
 			Player.Collide(Hit(w[1]), Hit(w[2]));
 			Player.Frame();
@@ -66,11 +66,12 @@ public static class Host
 	{
 		var ads = AdsManager.SharedObject();
 		var camera = Named("Camera");
+		string Text(string name) { var o = Named(name); return o ? o.guiText.text : "-"; }
 		var state = string.Format(CultureInfo.InvariantCulture,
 			"level {0}, time scale {1}, volume {2}, banner {3}, interstitial {4}, cursor {5}, camera {6}\nscore {7}, rockets {8}\nshown: {9}\n",
 			Application.loadedLevelName, Time.timeScale, AudioListener.volume, ads.bannerShown, ads.interstitialShown, Screen.showCursor,
-			camera ? camera.transform.position.ToString() : "-", Named("Score") ? Named("Score").guiText.text : "-",
-			Named("RocketCountBox") ? Named("RocketCountBox").guiText.text : "-", string.Join(" ", panels.Keys.Where(Shown).Select(o => o.name)));
+			camera ? camera.transform.position.ToString() : "-", Text("Score"),
+			Text("RocketCountBox"), string.Join(" ", panels.Keys.Where(Shown).Select(o => o.name)));
 		state += string.Concat(Player.log.Select(l => "  " + l + "\n"));
 		Player.log.Clear();
 		return state;
