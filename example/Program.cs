@@ -47,9 +47,10 @@ public static class Host
 		}
 		else if (w.Length == 3 && w[0] == "touch" && float.TryParse(w[1], NumberStyles.Float, CultureInfo.InvariantCulture, out var x) && float.TryParse(w[2], NumberStyles.Float, CultureInfo.InvariantCulture, out var y))
 			Player.Frame(touch: new Vector3(x, y, 0));
-		else if (w.Length == 3 && w[0] == "hit" && w.Skip(1).All(n => Named(n) != null || prefabs.ContainsKey(n)))
+		else if (w.Length >= 3 && w.Length % 2 == 1 && w[0] == "hit" && w.Skip(1).All(n => Named(n) != null || prefabs.ContainsKey(n)))
 		{
-			Player.Collide(Hit(w[1]), Hit(w[2]));
+			// Pairs given together collide in the same frame.
+			for (var i = 1; i < w.Length; i += 2) Player.Collide(Hit(w[i]), Hit(w[i + 1]));
 			Player.Frame();
 		}
 		else if (w.Length == 2 && w[0] == "wait" && float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out var seconds))

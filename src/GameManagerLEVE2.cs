@@ -29,6 +29,7 @@ public class GameManagerLEVE2 : MonoBehaviour
         AdsManager.SharedObject().HideAdmobInterstitial();
         // A scene left while paused keeps time scale 0, so gameplay restarts it here.
         Time.timeScale = 1;
+        AudioListener.volume = PlayerPrefs.GetInt("sound") == 1 ? 0 : 1;
         PauseBT.SetActive(true);
         ScoreField.SetActive(true);
         CrossHair.SetActive(true);
@@ -50,23 +51,24 @@ public class GameManagerLEVE2 : MonoBehaviour
             enemyVehicleEntered();
             explosionOnRocketFire.CIVILIAN_VEHICLE_DESTROYED = false;
         }
-        // A clear needs the score to equal the target exactly: 30000, 32000 or 57000 by scene.
+        // A clear needs the score to reach the target: 30000, 32000 or 57000 by scene; hits in one
+        // frame can pass it.
         // canOpen stops it firing again until the scene reloads.
-        if (Application.loadedLevelName == "Level1" && wall2Coll.SCORE == 30000 && canOpen == true)
+        if (Application.loadedLevelName == "Level1" && wall2Coll.SCORE >= 30000 && canOpen == true)
         {
             print("Level1 Cleared");
             missionCompleted();
             canOpen = false;
             PlayerPrefs.SetInt("level1cleared", 1);
         }
-        else if (Application.loadedLevelName == "Level2" && wall2Coll.SCORE == 32000 && canOpen == true)
+        else if (Application.loadedLevelName == "Level2" && wall2Coll.SCORE >= 32000 && canOpen == true)
         {
             print("Level2 Cleared");
             missionCompleted();
             canOpen = false;
             PlayerPrefs.SetInt("level2cleared", 1);
         }
-        else if (Application.loadedLevelName == "Level3" && wall2Coll.SCORE == 57000 && canOpen == true)
+        else if (Application.loadedLevelName == "Level3" && wall2Coll.SCORE >= 57000 && canOpen == true)
         {
             print("Level3 Cleared");
             missionCompleted();
@@ -226,7 +228,9 @@ public class GameManagerLEVE2 : MonoBehaviour
     {
         AdsManager.SharedObject().HideBanner();
         AdsManager.SharedObject().HideAdmobInterstitial();
-        AudioListener.volume = 1;
+        AudioListener.volume = PlayerPrefs.GetInt("sound") == 1 ? 0 : 1;
+        // A freeze still pending from pause must not fire after the resume.
+        CancelInvoke("TogglePause");
         // Time scale goes back to 1 before up is scheduled, or the 0.1 s Invoke would never fire.
         Time.timeScale = 1;
         Invoke("up", 0.1f);

@@ -34,8 +34,10 @@ public class GameManagerLEVE3 : MonoBehaviour
 		AdsManager.SharedObject().HideBanner();
 		//admob
 		AdsManager.SharedObject().HideAdmobInterstitial();
-		// A previous scene may have left time frozen at zero, so the level restarts it explicitly.
+		// A previous scene may have left time frozen at zero and the listener muted by a pause, so
+		// the level restarts both explicitly.
 		Time.timeScale=1;
+		AudioListener.volume = PlayerPrefs.GetInt("sound")==1 ? 0 : 1;
 		PlayerPrefs.SetInt("pause",0);
 		PauseBT.SetActive(true);
 		ScoreField.SetActive(true);
@@ -60,7 +62,7 @@ public class GameManagerLEVE3 : MonoBehaviour
 
 		}
 		//Level 1 is cleared when the score reaches 30000
-		if(Application.loadedLevelName=="Level1" &&  wall2Coll.SCORE == 30000 && canOpen==c)
+		if(Application.loadedLevelName=="Level1" &&  wall2Coll.SCORE >= 30000 && canOpen==c)
 		{
 			print("Level1 Cleared");
 			missionCompleted();	
@@ -68,7 +70,7 @@ public class GameManagerLEVE3 : MonoBehaviour
 			PlayerPrefs.SetInt("level1cleared",1);
 		}
 		//Level 2 is cleared when the score reaches 32000
-		else if(Application.loadedLevelName=="Level2" && wall2Coll.SCORE == 32000 && canOpen==c)
+		else if(Application.loadedLevelName=="Level2" && wall2Coll.SCORE >= 32000 && canOpen==c)
 		{
 			print("Level2 Cleared");
 			missionCompleted();	
@@ -76,7 +78,7 @@ public class GameManagerLEVE3 : MonoBehaviour
 			PlayerPrefs.SetInt("level2cleared",1);
 		}
 		//Level 3 is cleared when the score reaches 57000
-		else if(Application.loadedLevelName=="Level3" && wall2Coll.SCORE == 57000 && canOpen==c)
+		else if(Application.loadedLevelName=="Level3" && wall2Coll.SCORE >= 57000 && canOpen==c)
 		{
 			print("Level3 Cleared");
 			missionCompleted();
@@ -213,7 +215,7 @@ public class GameManagerLEVE3 : MonoBehaviour
 		AdsManager.SharedObject().ShowBanner();
 		//admob
 		AdsManager.SharedObject().ShowAdmobInterstitial();
-		// Mutes all audio while paused; UnPause restores volume to 1.
+		// Mutes all audio while paused; UnPause restores the volume the "sound" pref gives.
 		AudioListener.volume = 0;
 		Invoke("TogglePause" , 0.2f);
 		// deOBJ at 0.1 s runs before the freeze at 0.2 s; an Invoke pending once timeScale is zero
@@ -248,7 +250,9 @@ public class GameManagerLEVE3 : MonoBehaviour
 		AdsManager.SharedObject().HideBanner();
 		//admob
 		AdsManager.SharedObject().HideAdmobInterstitial();
-		AudioListener.volume = 1;
+		AudioListener.volume = PlayerPrefs.GetInt("sound")==1 ? 0 : 1;
+		// A freeze still pending from pause must not fire after the resume.
+		CancelInvoke("TogglePause");
 		// Time must resume before RestoreHud is scheduled, or the 0.1 s delay would never elapse.
 		Time.timeScale = 1;
 		Invoke("RestoreHud" , 0.1f);

@@ -22,8 +22,8 @@ public class explosionOnRocketFire : MonoBehaviour
 	public void OnCollisionEnter( Collision collision){	
 		if(collision.gameObject.tag=="enemyVehicle")
 		{
-			// Each enemy adds 1000; level targets are multiples of this and are checked by exact
-			// equality.
+			// Each enemy adds 1000; level targets are multiples of this, and a level clears once the
+			// score reaches its target.
 			wall2Coll.SCORE +=1000;
 			GameObject.Find("Score").guiText.text=string.Empty+wall2Coll.SCORE;
 			Destroy(gameObject,0.3f);

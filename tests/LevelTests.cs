@@ -13,6 +13,15 @@ public class LevelTests
 		return Run("click PlayBT", "wait 0.1", "click Level1Button") + Do(lines);
 	}
 
+	/// <summary>Starts afresh with levels 2 and 3 unlocked and opens level n from the menu.</summary>
+	static string Level(int n, params string[] lines)
+	{
+		Run();
+		PlayerPrefs.SetInt("level1cleared", 1);
+		PlayerPrefs.SetInt("level2cleared", 1);
+		return Do("click PlayBT", "wait 0.1", "click Level" + n + "Button") + Do(lines);
+	}
+
 	static string Hits(int count) { return Do(Enumerable.Repeat("hit Rocket Enemy", count).ToArray()); }
 
 	static void HudShown(bool shown)
@@ -64,7 +73,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void EachLevelClearsAtItsExactScoreAndUnlocksTheNext()
+	public void EachLevelClearsAtItsTargetScoreAndUnlocksTheNext()
 	{
 		Level1();
 		Hits(29);
@@ -95,7 +104,7 @@ public class LevelTests
 		Do("click Level3Button");
 		Assert.Equal("Level3", Application.loadedLevelName);
 		Hits(56);
-		Assert.Contains("Level3 Cleared", Hits(1));
+		Assert.Contains("Level3 Cleared", Do("hit Rocket Enemy Rocket Enemy"));
 		Do("wait 0.5");
 		Assert.True(Host.Shown("MissionComDB"));
 		Assert.False(Host.Shown("Next"));
@@ -138,6 +147,10 @@ public class LevelTests
 		Do("wait 0.08");
 		HudShown(true);
 		Assert.False(Host.Shown("PauseDialogBox"));
+
+		Level(2, "key escape", "key escape", "wait 0.3");
+		Assert.Equal(1, Time.timeScale);
+		HudShown(true);
 	}
 
 	[Fact]
@@ -164,6 +177,11 @@ public class LevelTests
 		Assert.Equal("Level1", Application.loadedLevelName);
 		Ads(false, false);
 		HudShown(true);
+		Assert.Equal(1, AudioListener.volume);
+
+		Level(3, "key escape", "wait 0.2", "click Restart");
+		Assert.Equal("Level3", Application.loadedLevelName);
+		Assert.Equal(1, AudioListener.volume);
 	}
 
 	[Fact]

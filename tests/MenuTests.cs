@@ -40,7 +40,9 @@ public class MenuTests
 	public void MenuReopensMutedWhenSoundWasTurnedOff()
 	{
 		Run("click SoundBT", "wait 0.2", "click PlayBT", "wait 0.1", "click Level1Button",
-			"key escape", "wait 0.2", "click Resume", "hit Rocket Civilian", "click Menu");
+			"key escape", "wait 0.2", "click Resume");
+		Assert.Equal(0, AudioListener.volume);
+		Do("hit Rocket Civilian", "click Menu");
 		Assert.Equal("DummyScene", Application.loadedLevelName);
 		Assert.True(Host.Shown("SoundOFFBT"));
 		Assert.False(Host.Shown("SoundBT"));

@@ -136,7 +136,9 @@ namespace UnityEngine
 	{
 		internal bool awoken, started;
 
-		public void Invoke(string methodName, float time) { Player.Later(time, this, () => Player.Call(this, methodName)); }
+		public void Invoke(string methodName, float time) { Player.Later(time, this, () => Player.Call(this, methodName), methodName); }
+
+		public void CancelInvoke(string methodName) { Player.Cancel(this, methodName); }
 
 		public static void print(object message) { Player.Log(message.ToString()); }
 	}
@@ -242,7 +244,7 @@ namespace UnityEngine
 		public static bool quit;
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static string next;
-		static readonly List<(double due, MonoBehaviour owner, Action act)> timers = new List<(double, MonoBehaviour, Action)>();
+		static readonly List<(double due, MonoBehaviour owner, Action act, string method)> timers = new List<(double, MonoBehaviour, Action, string)>();
 		static double clock;
 		static string last;
 		static int repeats;
@@ -328,13 +330,15 @@ namespace UnityEngine
 			return objects.Where(o => o.active).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
 		}
 
-		static (double due, MonoBehaviour owner, Action act)? Due()
+		static (double due, MonoBehaviour owner, Action act, string method)? Due()
 		{
 			var due = timers.Where(t => t.due <= clock + 1e-4).OrderBy(t => t.due).ToList();
 			return due.Count > 0 ? due[0] : null;
 		}
 
-		internal static void Later(float time, MonoBehaviour owner, Action act) { timers.Add((clock + time, owner, act)); }
+		internal static void Later(float time, MonoBehaviour owner, Action act, string method = null) { timers.Add((clock + time, owner, act, method)); }
+
+		internal static void Cancel(MonoBehaviour owner, string method) { timers.RemoveAll(t => t.owner == owner && t.method == method); }
 
 		internal static void Remove(GameObject o)
 		{
