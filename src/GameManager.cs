@@ -22,7 +22,7 @@ public class GameManager : MonoBehaviour
     public GameObject QuitDB;
     public GameObject HelpScreen;
     public ButtonSound ButtonSoundPlayer;
-    internal int LDBox;
+    internal int LevelDialogActive;
     internal int QuitDialogActive;
     internal int Playing;
     internal bool isPause;
@@ -56,8 +56,8 @@ public class GameManager : MonoBehaviour
         levelDialogBox.SetActive(false);
         QuitDB.SetActive(false);
         HelpScreen.SetActive(false);
-        // Both branches hide the level 2 and 3 buttons and locks; ed decides which ones to show
-        // when the level dialog opens.
+        // Both branches hide the level 2 and 3 buttons and locks; showDialogBox decides which ones to
+        // show when the level dialog opens.
         if (PlayerPrefs.GetInt("level1cleared") == 0)
         {
             Lock2Locked.SetActive(false);
@@ -92,13 +92,13 @@ public class GameManager : MonoBehaviour
                 // Panels change 0.1 s later through Invoke by method name, so renaming ESCpre
                 // means updating this string too.
                 Invoke("ESCpre", 0.1f);
-                LDBox = 0;
+                LevelDialogActive = 0;
                 // Flags change now, before the panel appears, so a second Escape within that 0.1 s
                 // already takes the quit-dialog branch.
                 MainScreen = 0;
                 QuitDialogActive = 1;
             }
-            else if (LDBox == 1)
+            else if (LevelDialogActive == 1)
             {
                 disableDialogBox();
             }
@@ -115,7 +115,7 @@ public class GameManager : MonoBehaviour
         ButtonSoundPlayer.playButtonSound();
     }
 
-    public virtual void opHS()
+    public virtual void showHelpScreen()
     {
         HelpScreen.SetActive(true);
         ButtonSoundPlayer.playButtonSound();
@@ -135,18 +135,18 @@ public class GameManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Help opens after 0.1 s; opHS hides every menu element, including both sound buttons.
+    /// Help opens after 0.1 s; showHelpScreen hides every menu element, including both sound buttons.
     /// </summary>
     public virtual void openHelpScreen()
     {
-        Invoke("opHS", 0.1f);
+        Invoke("showHelpScreen", 0.1f);
     }
 
     public virtual void closeHelpScreen()
     {
         HelpScreen.SetActive(false);
         ButtonSoundPlayer.playButtonSound();
-        Invoke("DQ", 0.1f);
+        Invoke("showMainMenu", 0.1f);
     }
 
     public virtual void ESCpre()
@@ -176,14 +176,14 @@ public class GameManager : MonoBehaviour
     public virtual void DontQuit()
     {
         ButtonSoundPlayer.playButtonSound();
-        // DQ restores the menu and picks the sound button by the same "sound" rule as Start.
-        Invoke("DQ", 0.1f);
-        LDBox = 0;
+        // showMainMenu restores the menu and picks the sound button by the same "sound" rule as Start.
+        Invoke("showMainMenu", 0.1f);
+        LevelDialogActive = 0;
         MainScreen = 1;
         QuitDialogActive = 0;
     }
 
-    public virtual void DQ()
+    public virtual void showMainMenu()
     {
         SideBar.SetActive(true);
         Title.SetActive(true);
@@ -210,13 +210,14 @@ public class GameManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Returns to the main-menu state; dd puts transCam.speed back to 5, the value Start sets.
+    /// Returns to the main-menu state; hideDialogBox puts transCam.speed back to 5, the value Start
+    /// sets.
     /// </summary>
     public virtual void disableDialogBox()
     {
         ButtonSoundPlayer.playButtonSound();
-        Invoke("dd", 0.1f);
-        LDBox = 0;
+        Invoke("hideDialogBox", 0.1f);
+        LevelDialogActive = 0;
         MainScreen = 1;
         QuitDialogActive = 0;
     }
@@ -228,13 +229,13 @@ public class GameManager : MonoBehaviour
     public virtual void enableDialogBox()
     {
         ButtonSoundPlayer.playButtonSound();
-        Invoke("ed", 0.1f);
-        LDBox = 1;
+        Invoke("showDialogBox", 0.1f);
+        LevelDialogActive = 1;
         MainScreen = 0;
         QuitDialogActive = 0;
     }
 
-    public virtual void dd()
+    public virtual void hideDialogBox()
     {
         levelDialogBox.SetActive(false);
         transCam.speed = 5;
@@ -261,7 +262,7 @@ public class GameManager : MonoBehaviour
         HelpScreen.SetActive(false);
     }
 
-    public virtual void ed()
+    public virtual void showDialogBox()
     {
         levelDialogBox.SetActive(true);
         // transCam is held at speed 0 while the level dialog is open.
@@ -300,12 +301,12 @@ public class GameManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The pref and listener volume change only after two 0.1 s delays, through ds and then
-    /// musicOff, so this click still plays.
+    /// The pref and listener volume change only after two 0.1 s delays, through switchSoundOff and
+    /// then musicOff, so this click still plays.
     /// </summary>
     public virtual void disableSound()
     {
-        Invoke("ds", 0.1f);
+        Invoke("switchSoundOff", 0.1f);
         ButtonSoundPlayer.playButtonSound();
     }
 
@@ -314,18 +315,18 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public virtual void enableSound()
     {
-        Invoke("es", 0.1f);
+        Invoke("switchSoundOn", 0.1f);
         ButtonSoundPlayer.playButtonSound();
     }
 
-    public virtual void ds()
+    public virtual void switchSoundOff()
     {
         SoundBT.SetActive(false);
         SoundOFFBT.SetActive(true);
         Invoke("musicOff", 0.1f);
     }
 
-    public virtual void es()
+    public virtual void switchSoundOn()
     {
         SoundBT.SetActive(true);
         SoundOFFBT.SetActive(false);
@@ -340,7 +341,8 @@ public class GameManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Writes 1 as the muted value; Start, DQ, dd and ButtonSound all read it that way.
+    /// Writes 1 as the muted value; Start, showMainMenu, hideDialogBox and ButtonSound all read it that
+    /// way.
     /// </summary>
     public virtual void musicOff()
     {
