@@ -14,11 +14,11 @@ public class GameManagerLEVE2 : MonoBehaviour
     public GameObject QuitDB;
     public GameObject MissionComDB;
     public GameObject backGrSound;
-    internal int Level1Screen = 1;
+    internal int PlayScreen = 1;
     internal int GameOverDBox;
     internal int PauseDBox;
     internal int QuitDialogActive;
-    internal int MissonComBox;
+    internal int MissionComBox;
     internal int Playing;
     internal bool isPause;
     internal bool canOpen = true;
@@ -78,11 +78,11 @@ public class GameManagerLEVE2 : MonoBehaviour
         // logs. After mission complete all flags are 0, so Escape does nothing.
         if (Input.GetKeyDown("escape"))
         {
-            if (Level1Screen == 1)
+            if (PlayScreen == 1)
             {
                 print("Esc pressed on Level1 screen");
                 pause();
-                Level1Screen = 0;
+                PlayScreen = 0;
                 GameOverDBox = 0;
                 PauseDBox = 1;
                 QuitDialogActive = 0;
@@ -106,17 +106,17 @@ public class GameManagerLEVE2 : MonoBehaviour
     {
         AdsManager.SharedObject().ShowBanner();
         AdsManager.SharedObject().ShowAdmobInterstitial();
-        // MC shows the panel at 0.5 s, before time freezes at 1.0 s; Invoke runs on scaled time,
-        // so nothing still pending fires after the freeze.
-        Invoke("TogglePause", 1.0f);
-        Invoke("MC", 0.5f);
-        Level1Screen = 0;
+        // ShowMissionCompleteDialog shows the panel at 0.5 s, before time freezes at 1.0 s; Invoke
+        // runs on scaled time, so nothing still pending fires after the freeze.
+        Invoke("FreezeTime", 1.0f);
+        Invoke("ShowMissionCompleteDialog", 0.5f);
+        PlayScreen = 0;
         GameOverDBox = 0;
         PauseDBox = 0;
         QuitDialogActive = 0;
     }
 
-    public virtual void MC()
+    public virtual void ShowMissionCompleteDialog()
     {
         PauseBT.SetActive(false);
         ScoreField.SetActive(false);
@@ -150,13 +150,13 @@ public class GameManagerLEVE2 : MonoBehaviour
     public virtual void DontQuit()
     {
         UnPause();
-        Level1Screen = 1;
+        PlayScreen = 1;
         GameOverDBox = 0;
         PauseDBox = 0;
         QuitDialogActive = 0;
     }
 
-    public virtual void DQ()
+    public virtual void ShowMainHud()
     {
         PauseBT.SetActive(true);
         ScoreField.SetActive(true);
@@ -174,12 +174,12 @@ public class GameManagerLEVE2 : MonoBehaviour
         AdsManager.SharedObject().ShowBanner();
         print("enemy");
         GameOverDB.SetActive(true);
-        Level1Screen = 0;
+        PlayScreen = 0;
         GameOverDBox = 1;
         PauseDBox = 0;
         QuitDialogActive = 0;
         // The game-over panel shows at once; gameplay freezes 0.2 s later.
-        Invoke("TogglePause", 0.2f);
+        Invoke("FreezeTime", 0.2f);
         PauseBT.SetActive(false);
         ScoreField.SetActive(false);
         CrossHair.SetActive(false);
@@ -194,11 +194,11 @@ public class GameManagerLEVE2 : MonoBehaviour
         AdsManager.SharedObject().ShowBanner();
         AdsManager.SharedObject().ShowAdmobInterstitial();
         AudioListener.volume = 0;
-        // deOBJ at 0.1 s must come before the freeze at 0.2 s, because a scaled-time Invoke does
-        // not fire at time scale 0.
-        Invoke("TogglePause", 0.2f);
-        Invoke("deOBJ", 0.1f);
-        Level1Screen = 0;
+        // ShowPauseDialog at 0.1 s must come before the freeze at 0.2 s, because a scaled-time Invoke
+        // does not fire at time scale 0.
+        Invoke("FreezeTime", 0.2f);
+        Invoke("ShowPauseDialog", 0.1f);
+        PlayScreen = 0;
         GameOverDBox = 0;
         PauseDBox = 1;
         QuitDialogActive = 0;
@@ -207,12 +207,12 @@ public class GameManagerLEVE2 : MonoBehaviour
     /// <summary>
     /// Only sets time scale to 0; UnPause is what restores 1.
     /// </summary>
-    public virtual void TogglePause()
+    public virtual void FreezeTime()
     {
         Time.timeScale = 0;
     }
 
-    public virtual void deOBJ()
+    public virtual void ShowPauseDialog()
     {
         PauseBT.SetActive(false);
         ScoreField.SetActive(false);
@@ -230,17 +230,18 @@ public class GameManagerLEVE2 : MonoBehaviour
         AdsManager.SharedObject().HideAdmobInterstitial();
         AudioListener.volume = PlayerPrefs.GetInt("sound") == 1 ? 0 : 1;
         // A freeze still pending from pause must not fire after the resume.
-        CancelInvoke("TogglePause");
-        // Time scale goes back to 1 before up is scheduled, or the 0.1 s Invoke would never fire.
+        CancelInvoke("FreezeTime");
+        // Time scale goes back to 1 before RestoreHud is scheduled, or the 0.1 s Invoke would never
+        // fire.
         Time.timeScale = 1;
-        Invoke("up", 0.1f);
-        Level1Screen = 1;
+        Invoke("RestoreHud", 0.1f);
+        PlayScreen = 1;
         GameOverDBox = 0;
         PauseDBox = 0;
         QuitDialogActive = 0;
     }
 
-    public virtual void up()
+    public virtual void RestoreHud()
     {
         PauseBT.SetActive(true);
         ScoreField.SetActive(true);

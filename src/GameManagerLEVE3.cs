@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Drives one level scene: HUD visibility, pause, back button, game over and mission complete,
-/// tracked through the Level1Screen, GameOverDBox, PauseDBox and QDBox flags.
+/// tracked through the PlayScreen, GameOverDBox, PauseDBox and QuitDialogActive flags.
 /// </summary>
 [System.Serializable]
 public class GameManagerLEVE3 : MonoBehaviour
@@ -18,11 +18,11 @@ public class GameManagerLEVE3 : MonoBehaviour
 	public GameObject MissionComDB;
 	public GameObject backGrSound;
 	
-	internal int Level1Screen = 1;
+	internal int PlayScreen = 1;
 	internal int GameOverDBox;
 	internal int PauseDBox;
-	internal int QDBox;
-	internal int MissonComBox;
+	internal int QuitDialogActive;
+	internal int MissionComBox;
 	internal int Playing;
 
 	internal bool isPause;
@@ -89,16 +89,16 @@ public class GameManagerLEVE3 : MonoBehaviour
 		{
 			// Back is handled in priority order: playing pauses, then the quit dialog, then the
 			// pause dialog; game over and mission complete ignore it.
-			if (Level1Screen==1)
+			if (PlayScreen==1)
 			{		
 				print("Esc pressed on Level1 screen");
 				pause();
-				Level1Screen = 0;
+				PlayScreen = 0;
 				GameOverDBox = 0;
 				PauseDBox = 1;
-				QDBox = 0;
+				QuitDialogActive = 0;
 			}
-			else if (QDBox==1)
+			else if (QuitDialogActive==1)
 			{		
 				DontQuit();
 			}
@@ -126,13 +126,13 @@ public class GameManagerLEVE3 : MonoBehaviour
 		
 		// The dialog appears at 0.5 s and time freezes at 1 s; Invoke counts scaled time, so the
 		// freeze must come after the dialog.
-		Invoke("TogglePause",1);
+		Invoke("FreezeTime",1);
 		Invoke("ShowMissionCompleteDialog",0.5f);
 		//this block is added if one move to another screen
-		Level1Screen = 0;
+		PlayScreen = 0;
 		GameOverDBox = 0;
 		PauseDBox = 0;
-		QDBox = 0;
+		QuitDialogActive = 0;
 	}
 	void ShowMissionCompleteDialog()
 	{
@@ -166,10 +166,10 @@ public class GameManagerLEVE3 : MonoBehaviour
 	void  DontQuit ()
 	{
 		UnPause();
-		Level1Screen = 1;
+		PlayScreen = 1;
 		GameOverDBox = 0;
 		PauseDBox = 0;
-		QDBox = 0;
+		QuitDialogActive = 0;
 
 	}
 	void  ShowMainHud ()
@@ -193,12 +193,12 @@ public class GameManagerLEVE3 : MonoBehaviour
 		//show game over dialogbox
 		GameOverDB.SetActive(true);
 		//this block is added if one move to another screen
-		Level1Screen = 0;
+		PlayScreen = 0;
 		GameOverDBox = 1;
 		PauseDBox = 0;
-		QDBox = 0;
+		QuitDialogActive = 0;
 		// Time stops 0.2 s later, letting the explosion start before the freeze.
-		Invoke("TogglePause" , 0.2f);
+		Invoke("FreezeTime" , 0.2f);
 		PauseBT.SetActive(false);
 		ScoreField.SetActive(false);
 		CrossHair.SetActive(false);
@@ -217,24 +217,24 @@ public class GameManagerLEVE3 : MonoBehaviour
 		AdsManager.SharedObject().ShowAdmobInterstitial();
 		// Mutes all audio while paused; UnPause restores the volume the "sound" pref gives.
 		AudioListener.volume = 0;
-		Invoke("TogglePause" , 0.2f);
-		// deOBJ at 0.1 s runs before the freeze at 0.2 s; an Invoke pending once timeScale is zero
-		// would not fire.
-		Invoke("deOBJ" , 0.1f);
+		Invoke("FreezeTime" , 0.2f);
+		// ShowPauseDialog at 0.1 s runs before the freeze at 0.2 s; an Invoke pending once timeScale is
+		// zero would not fire.
+		Invoke("ShowPauseDialog" , 0.1f);
 
-		Level1Screen = 0;
+		PlayScreen = 0;
 		GameOverDBox = 0;
 		PauseDBox = 1;
-		QDBox = 0;
+		QuitDialogActive = 0;
 	}
 	/// <summary>
-	/// Despite its name this only freezes time; UnPause sets it back to 1.
+	/// Only freezes time; UnPause sets it back to 1.
 	/// </summary>
-	void  TogglePause (){
+	void  FreezeTime (){
 		Time.timeScale = 0;
 	}
 	
-	void  deOBJ (){
+	void  ShowPauseDialog (){
 		PauseBT.SetActive(false);
 		ScoreField.SetActive(false);
 		CrossHair.SetActive(false);
@@ -252,14 +252,14 @@ public class GameManagerLEVE3 : MonoBehaviour
 		AdsManager.SharedObject().HideAdmobInterstitial();
 		AudioListener.volume = PlayerPrefs.GetInt("sound")==1 ? 0 : 1;
 		// A freeze still pending from pause must not fire after the resume.
-		CancelInvoke("TogglePause");
+		CancelInvoke("FreezeTime");
 		// Time must resume before RestoreHud is scheduled, or the 0.1 s delay would never elapse.
 		Time.timeScale = 1;
 		Invoke("RestoreHud" , 0.1f);
-		Level1Screen = 1;
+		PlayScreen = 1;
 		GameOverDBox = 0;
 		PauseDBox = 0;
-		QDBox = 0;	
+		QuitDialogActive = 0;	
 	}
 	void  RestoreHud ()
 	{
