@@ -43,10 +43,9 @@ public class GameManagerLEVE1 : MonoBehaviour
 
     public virtual void Update()
     {
-        var onRocketExplode = true;
         // The static flag is cleared after use, so the game-over screen runs once each time it is
         // set.
-        if (explosionOnRocketFire.CIVILIAN_VEHICLE_DESTROYED == onRocketExplode)
+        if (explosionOnRocketFire.CIVILIAN_VEHICLE_DESTROYED)
         {
             enemyVehicleEntered();
             explosionOnRocketFire.CIVILIAN_VEHICLE_DESTROYED = false;
@@ -54,21 +53,21 @@ public class GameManagerLEVE1 : MonoBehaviour
         // A clear needs the score to reach the target: 30000, 32000 or 57000 by scene; hits in one
         // frame can pass it.
         // canOpen stops it firing again until the scene reloads.
-        if (Application.loadedLevelName == "Level1" && wall2Coll.SCORE >= 30000 && canOpen == true)
+        if (Application.loadedLevelName == "Level1" && wall2Coll.SCORE >= 30000 && canOpen)
         {
             print("Level1 Cleared");
             missionCompleted();
             canOpen = false;
             PlayerPrefs.SetInt("level1cleared", 1);
         }
-        else if (Application.loadedLevelName == "Level2" && wall2Coll.SCORE >= 32000 && canOpen == true)
+        else if (Application.loadedLevelName == "Level2" && wall2Coll.SCORE >= 32000 && canOpen)
         {
             print("Level2 Cleared");
             missionCompleted();
             canOpen = false;
             PlayerPrefs.SetInt("level2cleared", 1);
         }
-        else if (Application.loadedLevelName == "Level3" && wall2Coll.SCORE >= 57000 && canOpen == true)
+        else if (Application.loadedLevelName == "Level3" && wall2Coll.SCORE >= 57000 && canOpen)
         {
             print("Level3 Cleared");
             missionCompleted();

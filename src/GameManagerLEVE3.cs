@@ -52,17 +52,16 @@ public class GameManagerLEVE3 : MonoBehaviour
 	
 	void  Update ()
 	{
-		bool c=true;
 		// The flag is static and set by the rocket on impact; clearing it here makes the game over
 		// run once per civilian hit.
-		if(explosionOnRocketFire.CIVILIAN_VEHICLE_DESTROYED==c)
+		if(explosionOnRocketFire.CIVILIAN_VEHICLE_DESTROYED)
 		{
 			enemyVehicleEntered();
 			explosionOnRocketFire.CIVILIAN_VEHICLE_DESTROYED=false;
 
 		}
 		//Level 1 is cleared when the score reaches 30000
-		if(Application.loadedLevelName=="Level1" &&  wall2Coll.SCORE >= 30000 && canOpen==c)
+		if(Application.loadedLevelName=="Level1" &&  wall2Coll.SCORE >= 30000 && canOpen)
 		{
 			print("Level1 Cleared");
 			missionCompleted();	
@@ -70,7 +69,7 @@ public class GameManagerLEVE3 : MonoBehaviour
 			PlayerPrefs.SetInt("level1cleared",1);
 		}
 		//Level 2 is cleared when the score reaches 32000
-		else if(Application.loadedLevelName=="Level2" && wall2Coll.SCORE >= 32000 && canOpen==c)
+		else if(Application.loadedLevelName=="Level2" && wall2Coll.SCORE >= 32000 && canOpen)
 		{
 			print("Level2 Cleared");
 			missionCompleted();	
@@ -78,7 +77,7 @@ public class GameManagerLEVE3 : MonoBehaviour
 			PlayerPrefs.SetInt("level2cleared",1);
 		}
 		//Level 3 is cleared when the score reaches 57000
-		else if(Application.loadedLevelName=="Level3" && wall2Coll.SCORE >= 57000 && canOpen==c)
+		else if(Application.loadedLevelName=="Level3" && wall2Coll.SCORE >= 57000 && canOpen)
 		{
 			print("Level3 Cleared");
 			missionCompleted();

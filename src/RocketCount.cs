@@ -5,6 +5,6 @@ public class RocketCount : MonoBehaviour
 	void  Awake ()
 	{
 		// Shows 0 rocket count before any other script updates it.
-		guiText.text = string.Empty+0;
+		guiText.text = "0";
 	}
 }

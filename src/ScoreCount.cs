@@ -5,6 +5,6 @@ public class ScoreCount : MonoBehaviour {
 	void  Awake ()
 	{
 		// Shows a score of 0 before the first hit.
-		guiText.text = string.Empty+0;
+		guiText.text = "0";
 	}
 }

@@ -25,7 +25,7 @@ public class explosionOnRocketFire : MonoBehaviour
 			// Each enemy adds 1000; level targets are multiples of this, and a level clears once the
 			// score reaches its target.
 			wall2Coll.SCORE +=1000;
-			GameObject.Find("Score").guiText.text=string.Empty+wall2Coll.SCORE;
+			GameObject.Find("Score").guiText.text=wall2Coll.SCORE.ToString();
 			Destroy(gameObject,0.3f);
 			Destroy(collision.gameObject,0.5f);
 			GameObject exp1=( GameObject ) Instantiate(explosion, collision.gameObject.transform.position, collision.gameObject.transform.rotation);
